@@ -67,11 +67,70 @@ public abstract class GameTest : IDisposable
 	// From the menu's Play button into a run, the tutorial on or off.
 	protected static Player ToGame(bool tutorial)
 	{
-		ToMenu();
+		if (Engine.GetScene() != "Menu")
+		{
+			ToMenu();
+		}
 		Globals().SetShowTutorial(tutorial);
 		Run("click 480 375", "wait 1.1");
 		Assert.Equal("GameScene", Engine.GetScene());
 		return Find<Player>("Player");
+	}
+
+	// Runs short waits until the condition holds, at most the given seconds.
+	protected static void WaitFor(Func<bool> condition, float seconds)
+	{
+		for (float t = 0; t < seconds && !condition(); t += 0.1f)
+		{
+			Run("wait 0.1");
+		}
+		Assert.True(condition());
+	}
+
+	// Holds A or D for as many frames as the runner needs to reach that x.
+	protected static void SteerTo(Player player, float x)
+	{
+		float frames = (float)Math.Round(Math.Abs(x - player.transform.position.x) / (player.steerSpeed * Engine.FrameTime));
+		if (frames > 0)
+		{
+			Run("hold " + (x < player.transform.position.x ? "A " : "D ") + (frames * Engine.FrameTime).ToString(System.Globalization.CultureInfo.InvariantCulture));
+		}
+	}
+
+	// A tutorial run in the lane that its obstacles leave free, x -4.
+	protected static TerrainScript StartTutorial()
+	{
+		SteerTo(ToGame(true), -4);
+		return Find<TerrainScript>("World");
+	}
+
+	// Presses Enter at each message that waits for it, until the tutorial reaches the step.
+	protected static void WalkTutorial(TerrainScript track, int step)
+	{
+		List<int> enterSteps = new List<int> { 1, 2, 5, 6, 9, 10, 13, 14, 15 };
+		int current;
+		while ((current = Field<int>(track, "tutorialStep")) < step)
+		{
+			if (enterSteps.Contains(current))
+			{
+				Run("press Return");
+				WaitFor(() => Field<int>(track, "tutorialStep") != current, 2);
+			}
+			else
+			{
+				Run("wait 0.1");
+			}
+		}
+	}
+
+	protected static List<GameObject> Obstacles(TerrainScript track)
+	{
+		return Field<List<GameObject>>(track, "obstacles");
+	}
+
+	protected static float SoundTime(string clip)
+	{
+		return Engine.GetSounds().Find(sound => sound.Key == clip).Value;
 	}
 
 	// Runs on with an invincibility item taken every few seconds.
