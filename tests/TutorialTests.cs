@@ -15,7 +15,7 @@ public class TutorialTests : GameTest
 		globals.SetWhiteMana(4);
 		TerrainScript track = StartTutorial();
 		Assert.Equal(new int[] { 0, 0, 0 }, new int[] { globals.GetRedMana(), globals.GetBlueMana(), globals.GetWhiteMana() });
-		WaitFor(() => Labels().Contains("Wellcome to EverRun!\n"), 1);
+		WaitFor(() => Labels().Contains("(press enter)"), 1);
 		WalkTutorial(track, 4);
 		Assert.Equal(new string[] { "obstacle1", "obstacle2", "obstacle1" }, Obstacles(track).ConvertAll(obstacle => obstacle.name).ToArray());
 		WalkTutorial(track, 5);
@@ -57,7 +57,6 @@ public class TutorialTests : GameTest
 		Run("click 400 247", "wait 0.1");
 		Assert.NotSame(player, Find<Player>("Player"));
 		Assert.True(Globals().GetShowTutorial());
-		Run("wait 0.5");
-		Assert.Contains("Wellcome to EverRun!\n", Labels());
+		WaitFor(() => Labels().Contains("(press enter)"), 1);
 	}
 }
