@@ -17,8 +17,6 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
@@ -35,7 +33,7 @@ namespace UnityEngine
 			get
 			{
 				float length = magnitude;
-				return length > 1e-5f ? this / length : zero;
+				return length > 1e-5f ? this / length : new Vector3(0, 0, 0);
 			}
 		}
 
@@ -231,12 +229,7 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public Color(float r, float g, float b) : this(r, g, b, 1f)
-		{
-		}
-
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0, 1); } }
 	}
 
 	public struct Rect

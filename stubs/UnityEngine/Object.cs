@@ -77,11 +77,6 @@ namespace UnityEngine
 			get { return objectTransform; }
 		}
 
-		public bool activeSelf
-		{
-			get { return active; }
-		}
-
 		public bool activeInHierarchy
 		{
 			get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
