@@ -156,8 +156,8 @@ public class GameGUI : MonoBehaviour
 	
 	void Update() 
 	{
-		// The pause toggle is the only place that changes timeScale here. OnGUI reads timeScale ==
-		// 0 to show "Pause".
+		// The pause toggle changes timeScale here, and each scene load sets it back to 1. OnGUI
+		// reads timeScale == 0 to show "Pause".
 		if(Input.GetKeyDown(KeyCode.P) || Input.GetKeyDown(KeyCode.Keypad0))
 		{
 			pause = !pause;
@@ -226,9 +226,9 @@ public class GameGUI : MonoBehaviour
 				hoverMenu = false;
 			}
 			
-			// GetMouseButton is true while the button is held, so the scene load happens on the
-			// first frame of a press.
-			if(menuLabel.guiTexture.HitTest(Input.mousePosition, Camera.main) && menuLabel.guiTexture.enabled && Input.GetMouseButton(0)) 
+			// GetMouseButtonDown is true only on the first frame of a press, so the scene load
+			// happens on a fresh press.
+			if(menuLabel.guiTexture.HitTest(Input.mousePosition, Camera.main) && menuLabel.guiTexture.enabled && Input.GetMouseButtonDown(0)) 
 			{
 				if(globals.GetShowTutorial())
 				{
@@ -236,6 +236,7 @@ public class GameGUI : MonoBehaviour
 					globals.SetBlueMana(bluePowerSave);
 					globals.SetWhiteMana(whitePowerSave);
 				}
+				Time.timeScale = 1.0f;
 				Application.LoadLevel("Menu");
 			}   
 			
@@ -250,7 +251,7 @@ public class GameGUI : MonoBehaviour
 				hoverRestart = false;
 			}
 			
-			if(restartLabel.guiTexture.HitTest(Input.mousePosition, Camera.main) && restartLabel.guiTexture.enabled && Input.GetMouseButton(0)) 
+			if(restartLabel.guiTexture.HitTest(Input.mousePosition, Camera.main) && restartLabel.guiTexture.enabled && Input.GetMouseButtonDown(0)) 
 			{
 				if(globals.GetShowTutorial())
 				{
@@ -258,6 +259,7 @@ public class GameGUI : MonoBehaviour
 					globals.SetBlueMana(bluePowerSave);
 					globals.SetWhiteMana(whitePowerSave);
 				}
+				Time.timeScale = 1.0f;
 				Application.LoadLevel("GameScene");
 			}
 			
@@ -272,7 +274,7 @@ public class GameGUI : MonoBehaviour
 				hoverStartGame = false;
 			}
 			
-			if(startGameLabel.guiTexture.HitTest(Input.mousePosition, Camera.main) && startGameLabel.guiTexture.enabled && Input.GetMouseButton(0)) 
+			if(startGameLabel.guiTexture.HitTest(Input.mousePosition, Camera.main) && startGameLabel.guiTexture.enabled && Input.GetMouseButtonDown(0)) 
 			{
 				if(globals.GetShowTutorial())
 				{
@@ -284,6 +286,7 @@ public class GameGUI : MonoBehaviour
 				// Only "Start Game" turns the tutorial off. "Restart" in tutorial mode loads the
 				// tutorial again.
 				globals.SetShowTutorial(false);
+				Time.timeScale = 1.0f;
 				Application.LoadLevel("GameScene");
 			}
 		}

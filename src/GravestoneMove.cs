@@ -104,7 +104,7 @@ public class GravestoneMove : MonoBehaviour
 		{
 		
 		// random select of red or blue type
-		int random = Random.Range(0, 3); 
+		int random = Random.Range(0, 2); 
 		
 		if (random == 0) // blue type
 		{

@@ -248,7 +248,7 @@ public class Intro : MonoBehaviour
 			}
 			
 			// click to leave
-			if (Input.GetKey(KeyCode.S) || Input.GetMouseButtonDown(0))
+			if (Input.GetKey(KeyCode.S) || Input.GetMouseButton(0))
 			{
 				Application.LoadLevel("Menu");
 			}

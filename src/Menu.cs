@@ -642,8 +642,8 @@ public class Menu : MonoBehaviour
 		// Calculate the sound volume with the help of the percentage dragged
 		soundVolume = (soundButtonPositionX + 15 + 90)/180;
 
-		// Set sound source to volume
-		audio2.volume = soundVolume;
+		// Set sound source to 90 percent of the volume, as at start
+		audio2.volume = 0.9f*soundVolume;
 		
 		// Send new volume level back to singleton
 		globals.SetSoundVolume(soundVolume);
@@ -775,9 +775,10 @@ public class Menu : MonoBehaviour
 				hoverPlay = false;
 			}
 			
-			// GetMouseButton is true on every frame the button is held, unlike GetMouseButtonDown.
+			// GetMouseButton is true on every frame the button is held, so the button is disabled at once.
 			if (playButton.guiTexture.HitTest(Input.mousePosition, Camera.main) == true && playButton.guiTexture.enabled == true && Input.GetMouseButton (0))
 			{
+				playButton.guiTexture.enabled = false;
 				StartCoroutine(FadeSceneOut());
 			}
 			

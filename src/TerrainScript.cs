@@ -206,10 +206,11 @@ public class TerrainScript : MonoBehaviour {
 			}
 
 			// Each step number is a state. Steps that wait for Enter are moved on by the coroutine
-			// they start, once its fade-out ends, not by Update itself.
+			// they start, once its fade-out ends, not by Update itself; the last moves on at once.
 			if(tutorialStep == 0)
 			{
 				StartCoroutine(Step1()); //type 1
+				tutorialStep = 1;
 			}
 
 			if(tutorialStep == 1)
@@ -337,6 +338,7 @@ public class TerrainScript : MonoBehaviour {
 					overlay.guiTexture.pixelInset = new Rect(-600,-300,2000,600);
 					gameGUI.StartTutorialFadeGUI();
 					StartCoroutine(Step13()); //step 6
+					tutorialStep = 16;
 				}
 			}
 			foreach(GameObject obstacle in obstacles.ToArray())
@@ -1118,6 +1120,7 @@ public class TerrainScript : MonoBehaviour {
 		globals.SetRedMana(gameGUI.redPowerSave);
 		globals.SetBlueMana(gameGUI.bluePowerSave);
 		globals.SetWhiteMana(gameGUI.whitePowerSave);
+		Time.timeScale = 1.0f;
 		Application.LoadLevel("GameScene");
 	}
 	/// <summary>
@@ -1202,7 +1205,7 @@ public class TerrainScript : MonoBehaviour {
 				mySkin.label.fontSize = 15;
 				GUI.Label(new Rect(0,200,960,600),"(press enter)");
 			}
-			if(tutorialStep == 15)
+			if(tutorialStep == 15 || tutorialStep == 16)
 			{
 				mySkin.label.fontSize = 20;				
 				GUI.Label(new Rect(0,100,960,600),"Well done!\nYou are ready to start.");

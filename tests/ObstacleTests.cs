@@ -85,12 +85,13 @@ public class ObstacleTests : GameTest
 					continue;
 				}
 				passed.Add(stone);
-				// Blue slides left, red right, and no ghost means no slide.
+				// Each stone shows a ghost: blue slides left, red right.
 				float offset = stone.transform.position.x - Field<float>(stone, "startPosX");
 				bool blue = stone.transform.FindChild("BlueGhost").GetComponent<ParticleSystem>().isPlaying;
 				bool red = stone.transform.FindChild("RedGhost").GetComponent<ParticleSystem>().isPlaying;
-				Assert.Equal(blue ? -2.75f : red ? 2.75f : 0f, offset, 3);
-				slid += blue || red ? 1 : 0;
+				Assert.True(blue || red);
+				Assert.Equal(blue ? -2.75f : 2.75f, offset, 3);
+				slid++;
 			}
 		}
 		Assert.True(slid > 0);

@@ -157,8 +157,10 @@ public class RunTests : GameTest
 		Assert.Equal(1, Globals().GetMana());
 		Assert.Equal(score, Globals().GetBestScore());
 		Assert.Equal(3, Engine.GetPage().FindAll(call => call == "kongregate.stats.submit(HighScore, " + score + ")").Count);
-		Run("click 400 247", "wait 0.1");
+		// Paused on the score screen, the next run still starts unpaused.
+		Run("press P", "click 400 247", "wait 0.1");
 		Assert.Equal("GameScene", Engine.GetScene());
+		Assert.Equal(1f, Time.timeScale);
 		player = Find<Player>("Player");
 		Assert.False(player.GetDead());
 		WaitFor(player.GetDead, 30);
