@@ -102,7 +102,7 @@ public class GameGUI : MonoBehaviour
 		restartLabel.guiTexture.transform.localScale = new Vector3(0f, 0f, 0f);
 		restartLabel.guiTexture.enabled = false;
 		
-		startGameLabel = new GameObject("Star Game Label");
+		startGameLabel = new GameObject("Start Game Label");
 		startGameLabel.AddComponent<GUITexture>();
 		startGameLabel.guiTexture.texture = startGameLabelTexture;						
 		startGameLabel.guiTexture.transform.localScale = new Vector3(0f, 0f, 0f);

@@ -908,7 +908,7 @@ public class TerrainScript : MonoBehaviour {
 		if(milestonePosition < player.transform.position.z - 50)
 		{
 			milestonePosition = milestonePosition + 1000.0f;
-			milestone.transform.FindChild("Meter").gameObject.GetComponent<TextMesh>().text = string.Empty + milestonePosition.ToString() + "m";
+			milestone.transform.FindChild("Meter").gameObject.GetComponent<TextMesh>().text = milestonePosition.ToString() + "m";
 			milestone.transform.position = new Vector3(8.5f,2.75f,milestonePosition);
 		}
 	}
